@@ -26,8 +26,8 @@ public class DodgeGameLevel : MonoBehaviour
             Invoke("SetnextUI", 1f);
             Destroy(_enemys);
         }
-        // childCount - 1 leaves the last child out of this loop.
-        for (int i = 0; i < _enemys.transform.childCount - 1; i++)
+        // Every enemy left, the last one too, plays Hit with the effect.
+        for (int i = 0; i < _enemys.transform.childCount; i++)
         {
             GameObject go = _enemys.transform.GetChild(i).gameObject;
 

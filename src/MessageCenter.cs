@@ -51,7 +51,7 @@ public class MessageCenter : MonoBehaviour {
 	/// </summary>
 	/// <param name="messageType"></param>
 	/// <param name="msgEntity"></param>
-	public static void DispatchMessage(string messageType, MessageEntity msgEntity){
+	public static void DispatchMessage(string messageType, MessageEntity msgEntity = null){
 		// Null or empty keys and keys nobody listens to are ignored, so dispatching an unused
 		// postFinished does nothing.
 		if (string.IsNullOrEmpty (messageType)) {

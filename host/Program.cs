@@ -1,0 +1,207 @@
+// The example that does the engine's part: it loads a scene through its builder, feeds the input
+// that standard input asks for, runs the frames and prints what happens.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DragonBones;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Host
+{
+    public static void Main(string[] args)
+    {
+        int seed = 1;
+        string scene = "游戏入口";
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--seed") seed = int.Parse(args[++i]);
+            else scene = args[i];
+        }
+        Play(scene, Console.In, seed);
+    }
+
+    /// <summary>Runs commands from a fresh start and returns all that was printed (for the tests).</summary>
+    public static string Run(string scene, string commands, int seed = 1)
+    {
+        StringWriter output = new StringWriter();
+        Engine.Out = output;
+        try
+        {
+            Play(scene, new StringReader(commands), seed);
+        }
+        finally
+        {
+            Engine.Out = Console.Out;
+        }
+        return output.ToString();
+    }
+
+    private static void Play(string scene, TextReader input, int seed)
+    {
+        Engine.Reset(seed);
+        ResetStatics();
+        foreach (Type t in typeof(Host).Assembly.GetTypes())
+        {
+            FieldInfo name = t.GetField("Name", BindingFlags.Public | BindingFlags.Static);
+            MethodInfo build = t.GetMethod("Build", BindingFlags.Public | BindingFlags.Static);
+            if (name != null && build != null) Engine.Builders[(string)name.GetValue(null)] = (Action)build.CreateDelegate(typeof(Action));
+        }
+        Engine.StartScene(scene);
+        string line;
+        while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
+        {
+            string[] parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
+            try
+            {
+                Command(parts[0], parts.Length > 1 ? parts[1].Trim() : "");
+            }
+            catch (FormatException)
+            {
+                Engine.Print("[host] can't read: " + line);
+            }
+        }
+    }
+
+    /// <summary>The project's statics start over as in a fresh process.</summary>
+    private static void ResetStatics()
+    {
+        foreach (Type t in typeof(MessageCenter).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+            for (Type b = t; b != null && b.Assembly == t.Assembly; b = b.BaseType)
+            {
+                foreach (FieldInfo f in b.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                b.TypeInitializer?.Invoke(null, null);
+            }
+    }
+
+    private static void Frames(float seconds)
+    {
+        for (int i = Mathf.RoundToInt(seconds * 60); i > 0 && !Engine.QuitRequested; i--) Engine.Frame();
+    }
+
+    private static void Point(string xy)
+    {
+        string[] p = xy.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        Vector3 world = new Vector3(float.Parse(p[0]), float.Parse(p[1]), 0);
+        Camera cam = Camera.main;
+        Engine.SetPointer(cam == null ? (Vector2)world : (Vector2)cam.WorldToScreenPoint(world));
+    }
+
+    private static void Command(string verb, string arg)
+    {
+        switch (verb)
+        {
+            case "wait":
+                Frames(float.Parse(arg));
+                break;
+            case "tap":
+                Point(arg);
+                Engine.Press();
+                Engine.Frame();
+                Engine.Release();
+                Engine.Frame();
+                break;
+            case "down":
+                Point(arg);
+                Engine.Press();
+                Engine.Frame();
+                break;
+            case "move":
+                Point(arg);
+                Engine.Frame();
+                break;
+            case "up":
+                Engine.Release();
+                Engine.Frame();
+                break;
+            case "click":
+                Click(arg);
+                break;
+            case "key":
+                Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg));
+                Engine.Frame();
+                break;
+            case "show":
+                GameObject go = Find(arg);
+                Engine.Print(go == null ? "[host] no object " + arg : Describe(go));
+                break;
+            default:
+                Engine.Print("[host] unknown command: " + verb);
+                break;
+        }
+    }
+
+    /// <summary>NAME, a path (Parent/Child) or NAME#N, the Nth active object of that name.</summary>
+    public static GameObject Find(string name)
+    {
+        int n = 1;
+        int hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+        else n = 1;
+        GameObject[] all = Engine.SceneObjects().Where(g => Engine.PathOf(g) == name || Engine.PathOf(g).EndsWith("/" + name)).ToArray();
+        GameObject[] active = all.Where(g => g.activeInHierarchy).ToArray();
+        if (active.Length >= n) return active[n - 1];
+        return n == 1 ? all.FirstOrDefault() : null;
+    }
+
+    private static void Click(string name)
+    {
+        GameObject go = Find(name);
+        if (go == null || !go.activeInHierarchy)
+        {
+            Engine.Print("[host] no active object " + name);
+            return;
+        }
+        Engine.PointerOnUi(true);
+        Engine.Press();
+        Button button = go.GetComponent<Button>();
+        Toggle toggle = go.GetComponent<Toggle>();
+        EventTrigger trigger = go.GetComponent<EventTrigger>();
+        if (button != null && button.interactable) button.onClick.Invoke();
+        else if (toggle != null && toggle.interactable && !(toggle.isOn && toggle.group != null)) toggle.isOn = !toggle.isOn;
+        else if (trigger != null)
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            trigger.OnPointerDown(data);
+            trigger.OnPointerUp(data);
+            trigger.OnPointerClick(data);
+        }
+        else Engine.Print("[host] " + name + " takes no click");
+        Engine.Frame();
+        Engine.Release();
+        Engine.Frame();
+        Engine.PointerOnUi(false);
+    }
+
+    private static string Describe(GameObject go)
+    {
+        Transform t = go.transform;
+        string s = Engine.PathOf(go) + ": " + (go.activeInHierarchy ? "active" : "inactive") + " pos=" + t.position;
+        if (t.localScale != Vector3.one) s += " scale=" + t.localScale;
+        if (t.eulerAngles != Vector3.zero) s += " rot=" + t.eulerAngles;
+        SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
+        if (sr != null) s += " sprite=" + Engine.AssetPath(sr.sprite) + " color=" + sr.color;
+        MeshRenderer mr = go.GetComponent<MeshRenderer>();
+        if (mr != null) s += " color=" + mr.material.color;
+        Image img = go.GetComponent<Image>();
+        if (img != null) s += " image=" + Engine.AssetPath(img.sprite) + " color=" + img.color + (img.fillAmount < 1 ? " fill=" + img.fillAmount.ToString("0.00") : "");
+        Text text = go.GetComponent<Text>();
+        if (text != null) s += " text=\"" + text.text + "\" color=" + text.color;
+        Toggle toggle = go.GetComponent<Toggle>();
+        if (toggle != null) s += " isOn=" + toggle.isOn;
+        Button button = go.GetComponent<Button>();
+        if (button != null && !button.interactable) s += " not-interactable";
+        UnityArmatureComponent bone = go.GetComponent<UnityArmatureComponent>();
+        if (bone != null) s += " armature=" + bone.animation.lastAnimationName;
+        UnityEngine.Animation anim = go.GetComponent<UnityEngine.Animation>();
+        if (anim != null) s += " animation=" + anim.playing;
+        Collider2D col = go.GetComponent<Collider2D>();
+        if (col != null) s += " collider=" + (col.enabled ? "on" : "off");
+        if (t.childCount > 0) s += " children=" + t.childCount;
+        return s;
+    }
+}
