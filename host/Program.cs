@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using DragonBones;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -23,14 +24,15 @@ public static class Host
         Play(scene, Console.In, seed);
     }
 
-    /// <summary>Runs commands from a fresh start and returns all that was printed (for the tests).</summary>
-    public static string Run(string scene, string commands, int seed = 1)
+    /// <summary>Runs commands from a fresh start and returns all that was printed (for the tests);
+    /// before, when given, runs after the reset and ahead of the first scene.</summary>
+    public static string Run(string scene, string commands, int seed = 1, Action before = null)
     {
         StringWriter output = new StringWriter();
         Engine.Out = output;
         try
         {
-            Play(scene, new StringReader(commands), seed);
+            Play(scene, new StringReader(commands), seed, before);
         }
         finally
         {
@@ -39,10 +41,11 @@ public static class Host
         return output.ToString();
     }
 
-    private static void Play(string scene, TextReader input, int seed)
+    private static void Play(string scene, TextReader input, int seed, Action before = null)
     {
         Engine.Reset(seed);
         ResetStatics();
+        before?.Invoke();
         foreach (Type t in typeof(Host).Assembly.GetTypes())
         {
             FieldInfo name = t.GetField("Name", BindingFlags.Public | BindingFlags.Static);
@@ -74,8 +77,18 @@ public static class Host
             {
                 foreach (FieldInfo f in b.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                b.TypeInitializer?.Invoke(null, null);
+                if (b.TypeInitializer != null) RunInitializer(b.TypeInitializer);
             }
+    }
+
+    /// <summary>Runs a static constructor again (reflection's Invoke does not run one twice).</summary>
+    private static void RunInitializer(ConstructorInfo cctor)
+    {
+        DynamicMethod run = new DynamicMethod("cctor", null, Type.EmptyTypes, cctor.Module, true);
+        ILGenerator il = run.GetILGenerator();
+        il.Emit(OpCodes.Call, cctor);
+        il.Emit(OpCodes.Ret);
+        run.Invoke(null, null);
     }
 
     private static void Frames(float seconds)
@@ -158,23 +171,28 @@ public static class Host
         }
         Engine.PointerOnUi(true);
         Engine.Press();
+        Engine.Frame(() => Press(go, name));
+        Engine.Release();
+        Engine.Frame();
+        Engine.PointerOnUi(false);
+    }
+
+    /// <summary>What the event system does with a press on that object.</summary>
+    private static void Press(GameObject go, string name)
+    {
         Button button = go.GetComponent<Button>();
         Toggle toggle = go.GetComponent<Toggle>();
         EventTrigger trigger = go.GetComponent<EventTrigger>();
-        if (button != null && button.interactable) button.onClick.Invoke();
-        else if (toggle != null && toggle.interactable && !(toggle.isOn && toggle.group != null)) toggle.isOn = !toggle.isOn;
-        else if (trigger != null)
+        if (trigger != null)
         {
             PointerEventData data = new PointerEventData(EventSystem.current);
             trigger.OnPointerDown(data);
             trigger.OnPointerUp(data);
             trigger.OnPointerClick(data);
         }
-        else Engine.Print("[host] " + name + " takes no click");
-        Engine.Frame();
-        Engine.Release();
-        Engine.Frame();
-        Engine.PointerOnUi(false);
+        if (button != null && button.interactable) button.onClick.Invoke();
+        else if (toggle != null && toggle.interactable && !(toggle.isOn && toggle.group != null)) toggle.isOn = !toggle.isOn;
+        else if (trigger == null) Engine.Print("[host] " + name + " takes no click");
     }
 
     private static string Describe(GameObject go)

@@ -81,7 +81,6 @@ public class DodgeGameUI : MonoBehaviour
         _isPlay = true;
         _level = Instantiate(_levels[index]);
         _level.SetActive(true);
-        // Levels 2 and 3 share DodgeGameLevel2 with species 1 and 2.
         if (index == 1 || index == 2)
         {
             _level.GetComponent<DodgeGameLevel2>().SetSpecies(index);

@@ -18,10 +18,12 @@ public class ProtectGemCtrl : MonoBehaviour
     private bool _isJump;
     private bool _isFall;
     private int _step;
+    private Vector3 _startPos;
 
     private void Start()
     {
         _bone = _player.GetComponent<UnityArmatureComponent>();
+        _startPos = _player.transform.position;
         _bone.armature.flipX = true;
 
         _bone.AddDBEventListener(DragonBones.EventObject.COMPLETE, OnBoneAnimFinish);
@@ -132,7 +134,7 @@ public class ProtectGemCtrl : MonoBehaviour
     {
         // Steps back one entry in jump order to the block landed on before this one.
         int index = _itemList.IndexOf(_curItem);
-        _player.transform.position = _itemList[index - 1].transform.position + Offset;
+        _player.transform.position = index > 0 ? _itemList[index - 1].transform.position + Offset : _startPos;
 
         _bone.animation.Play("Dry", 1);
     }

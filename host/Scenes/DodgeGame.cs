@@ -1,5 +1,4 @@
-// DodgeGame: the level list, the lost and won panels and four levels (level 1 bouncing balls,
-// levels 2 and 3 chargers and the block, level 4 the monsters to shoot).
+// DodgeGame: the level list, the lost and won panels and the four levels with their prefabs.
 using DragonBones;
 using UnityEngine;
 using UnityEngine.UI;
@@ -57,7 +56,7 @@ public static class DodgeGameScene
         for (int l = 1; l < 3; l++)
         {
             Transform[] points = new Transform[6];
-            for (int i = 0; i < 6; i++) points[i] = Make.Go("Point" + i, levels[l], i < 3 ? -5.5f : 5.5f, 3 - 3 * (i % 3)).transform;
+            for (int i = 0; i < 6; i++) points[i] = Make.Go("Point" + i, levels[l], i < 3 ? -5.5f : 5.5f, new[] { 0f, 3f, -3f }[i % 3]).transform;
             Make.Add<DodgeGameLevel2>(levels[l], "_point", points, "_enemy2", enemy2);
         }
 
@@ -74,7 +73,7 @@ public static class DodgeGameScene
         Sprite[] sprites = new Sprite[3];
         for (int i = 0; i < 3; i++) sprites[i] = new Sprite { name = "Again" + (i + 1) };
         Make.Add<DodgeGameUI>(canvas, "_levelList", list, "_levelBtns", buttons, "_levels", levels,
-            "_times", new[] { 20f, 20f, 20f, 30f }, "_againUI", again, "_againImg", againImg,
+            "_times", new[] { 21f, 21f, 21f, 30f }, "_againUI", again, "_againImg", againImg,
             "_againSprites", sprites, "_againBtn", againBtn, "_nextUI", next, "_nextBtn", nextBtn);
     }
 

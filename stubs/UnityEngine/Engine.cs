@@ -50,7 +50,11 @@ namespace UnityEngine
         /// <summary>Destroys everything and puts the clock, input and settings back as at start-up.</summary>
         public static void Reset(int seed)
         {
-            foreach (GameObject g in _all.ToList()) g.destroyed = true;
+            foreach (GameObject g in _all.ToList())
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             _all.Clear();
             _timedDestroys.Clear();
             _pendingDestroys.Clear();
@@ -441,6 +445,13 @@ namespace UnityEngine
             }
             foreach (GameObject g in SceneObjects().Except(before).ToList())
                 if (g.activeInHierarchy) Activate(g);
+            // What the new scene's Awake destroys is gone before any Start, as in Unity's load frame.
+            while (_pendingDestroys.Count > 0)
+            {
+                Object o = _pendingDestroys[0];
+                _pendingDestroys.RemoveAt(0);
+                DestroyNow(o);
+            }
         }
 
         // ---------- the frame ----------
@@ -454,7 +465,8 @@ namespace UnityEngine
         /// <summary>Loads a scene at once, as the player does with the first scene.</summary>
         public static void StartScene(string name) { LoadNow(name); }
 
-        public static void Frame()
+        /// <summary>Runs one frame; ui, when given, runs where the event system's Update does (a UI click).</summary>
+        public static void Frame(Action ui = null)
         {
             frame++;
             Time.BeginFrame();
@@ -470,6 +482,7 @@ namespace UnityEngine
             }
             MouseMessages();
             RunStarts();
+            ui?.Invoke();
             SendAll(Running(), "Update");
             RunInvokes();
             StepCoroutines();

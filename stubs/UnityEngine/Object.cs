@@ -176,7 +176,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || Engine.PathOf(g).EndsWith("/" + name)));
+            return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || Engine.PathOf(g) == name || Engine.PathOf(g).EndsWith("/" + name)));
         }
 
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
