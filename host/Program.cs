@@ -203,8 +203,8 @@ public static class Host
         if (t.eulerAngles != Vector3.zero) s += " rot=" + t.eulerAngles;
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
         if (sr != null) s += " sprite=" + Engine.AssetPath(sr.sprite) + " color=" + sr.color;
-        MeshRenderer mr = go.GetComponent<MeshRenderer>();
-        if (mr != null) s += " color=" + mr.material.color;
+        Renderer r = go.GetComponent<Renderer>();
+        if (r != null && r.material.color != Color.white) s += " material=" + r.material.color;
         Image img = go.GetComponent<Image>();
         if (img != null) s += " image=" + Engine.AssetPath(img.sprite) + " color=" + img.color + (img.fillAmount < 1 ? " fill=" + img.fillAmount.ToString("0.00") : "");
         Text text = go.GetComponent<Text>();

@@ -7,12 +7,11 @@ using Xunit;
 
 public class ResultTests
 {
-    /// <summary>结算 as a level's last scene leaves it: GameData set, the kept VoiceManager there.</summary>
+    /// <summary>结算 as a level's last scene leaves it: GameData set.</summary>
     private static string Result(string level, string commands, int playTimes = 0)
     {
         return Host.Run("结算", commands, 1, () =>
         {
-            new GameObject("VoiceManager").AddComponent<VoiceManager>();
             GameData data = SingletonNormal<GameData>.Instance;
             data.CurLevel = level;
             data.CurRoleIndex = 2;
@@ -28,8 +27,9 @@ public class ResultTests
     [InlineData("制作手表", "手表", "手表做好啦")]
     public void CheersThenPlaysTheLevelsEndingAndLeaves(string level, string voice, string title)
     {
-        string output = Result(level, "wait 1.5\nshow ResultItem(Clone)\nwait 4\nshow Title\nwait 5");
+        string output = Result(level, "wait 1.5\nshow 小鹿(Clone)\nshow ResultItem(Clone)\nwait 4\nshow Title\nwait 5");
         Assert.Contains("[speaker] play 闪亮5", output);
+        Assert.Contains("小鹿(Clone): active pos=(-5.00, -2.00, 0.00) armature=HappyFinish2", output);
         Assert.Matches(@"\[speaker\] play (哈哈大笑|谢谢你|太棒了)", output);
         Assert.Contains("ResultItem(Clone): active pos=(3.00, 1.00, 0.00) scale=(0.00, 0.00, 0.00) sprite=结算/展示戒指", output);
         Assert.Matches(@"LoadMyNativeAd\(\)\n(.*\n)*\[activity\] ShowMyNativeAd\(\)", output.Replace("\r", ""));

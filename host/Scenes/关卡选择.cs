@@ -11,6 +11,7 @@ public static class LevelSelectScene
     public static void Build()
     {
         Make.Canvas();
+        Make.Go("VoiceManager").AddComponent<VoiceManager>();
         GameObject display = Make.Go("Display", null, 2, 0);
         GameObject[] levels = new GameObject[4];
         string[] names = { "戒指", "项链", "头饰", "手表" };

@@ -11,6 +11,7 @@ public static class ResultScene
     public static void Build()
     {
         GameObject canvas = Make.Canvas();
+        Make.Go("VoiceManager").AddComponent<VoiceManager>();
         GameObject[] roles = new GameObject[5];
         for (int i = 0; i < 5; i++) roles[i] = Make.Prefab(Make.Armature(LevelSelectScene.Roles[i], null, -5, -2, "HappyFinish2").gameObject);
         GameObject item = Make.Go("ResultItem", null, -4, 0);
