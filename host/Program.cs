@@ -62,7 +62,7 @@ public static class Host
             {
                 Command(parts[0], parts.Length > 1 ? parts[1].Trim() : "");
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is IndexOutOfRangeException)
             {
                 Engine.Print("[host] can't read: " + line);
             }
@@ -203,6 +203,8 @@ public static class Host
         if (t.eulerAngles != Vector3.zero) s += " rot=" + t.eulerAngles;
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
         if (sr != null) s += " sprite=" + Engine.AssetPath(sr.sprite) + " color=" + sr.color;
+        Camera cam = go.GetComponent<Camera>();
+        if (cam != null) s += " size=" + cam.orthographicSize.ToString("0.00");
         Renderer r = go.GetComponent<Renderer>();
         if (r != null && r.material.color != Color.white) s += " material=" + r.material.color;
         Image img = go.GetComponent<Image>();

@@ -94,7 +94,8 @@ public class DodgeGameTests
     {
         Run("wait 0.5\nclick LevelBtn1\nwait 0.5\n");
         GameObject level = GameObject.Find("Level1(Clone)");
-        Object.DestroyImmediate(level.transform.Find("Enemys").GetChild(0).gameObject);
+        Object.Destroy(level.transform.Find("Enemys").GetChild(0).gameObject);
+        Engine.Frame();
         level.GetComponent<DodgeGameLevel>().Victory();
         for (int i = 0; i < 150; i++) Engine.Frame();
         Assert.True(Active("NextUI"));

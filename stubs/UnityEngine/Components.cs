@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main
@@ -38,8 +37,6 @@ namespace UnityEngine
     public class Material
     {
         public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { color = source.color; }
     }
 
     public class Renderer : Component
@@ -47,7 +44,6 @@ namespace UnityEngine
         [SerializeField] private bool _enabled = true;
         [SerializeField] private Material _material;
         public int sortingOrder;
-        public string sortingLayerName = "Default";
 
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
 
@@ -56,8 +52,6 @@ namespace UnityEngine
             get { return _material ?? (_material = new Material()); }
             set { _material = value; }
         }
-
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 
     public class SpriteRenderer : Renderer
@@ -65,7 +59,6 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public bool flipX;
-        public bool flipY;
     }
 
     public class MeshRenderer : Renderer { }
@@ -73,24 +66,13 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         [SerializeField] private Vector3[] _positions = new Vector3[2];
-        public float startWidth, endWidth;
-        public Color startColor = Color.white, endColor = Color.white;
-
-        public int positionCount
-        {
-            get { return _positions.Length; }
-            set { Array.Resize(ref _positions, value); }
-        }
 
         public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-        public Vector3 GetPosition(int index) { return _positions[index]; }
     }
 
     public class Sprite : Object
     {
         public Rect rect;
-        public Vector2 pivot;
-        public float pixelsPerUnit = 100f;
         internal string assetPath;
     }
 
@@ -110,7 +92,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake = true;
-        public float volume = 1f;
         [SerializeField] private bool _mute;
         private float _startTime = -1f;
         private AudioClip _playing;
@@ -126,8 +107,6 @@ namespace UnityEngine
             get { return _playing != null && (loop || Time.unscaledTime - _startTime < _playing.length); }
         }
 
-        public float time { get { return _playing == null ? 0 : Time.unscaledTime - _startTime; } }
-
         public void Play()
         {
             if (clip == null) return;
@@ -136,18 +115,11 @@ namespace UnityEngine
             if (!_mute) Engine.Print("[speaker] " + (loop ? "loop " : "play ") + clip.name);
         }
 
-        public void PlayOneShot(AudioClip c)
-        {
-            if (c != null && !_mute) Engine.Print("[speaker] play " + c.name);
-        }
-
         public void Stop()
         {
             if (isPlaying && !_mute) Engine.Print("[speaker] stop " + _playing.name);
             _playing = null;
         }
-
-        public void Pause() { Stop(); }
 
         internal override void EngineAwake()
         {
@@ -164,7 +136,6 @@ namespace UnityEngine
         private bool _playing;
 
         public bool isPlaying { get { return _playing && (loop || Time.time - _startTime < duration); } }
-        public bool isStopped { get { return !isPlaying; } }
 
         public void Play()
         {
@@ -173,7 +144,6 @@ namespace UnityEngine
         }
 
         public void Stop() { _playing = false; }
-        public void Clear() { }
 
         internal override void EngineAwake()
         {
@@ -185,7 +155,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public string clip;
-        public bool playAutomatically = true;
         public string playing { get; private set; }
 
         public bool Play()
@@ -221,8 +190,6 @@ namespace UnityEngine
             return _names.Count - 1;
         }
 
-        public static string LayerToName(int layer) { return layer < _names.Count ? _names[layer] : ""; }
-
         public static int GetMask(params string[] names) { return names.Aggregate(0, (m, n) => m | (1 << NameToLayer(n))); }
     }
 
@@ -252,8 +219,6 @@ namespace UnityEngine
             Vector2 delta = Center - other.Center, sum = HalfExtents + other.HalfExtents;
             return Mathf.Abs(delta.x) <= sum.x && Mathf.Abs(delta.y) <= sum.y;
         }
-
-        public Bounds bounds { get { return new Bounds(Center, HalfExtents * 2f); } }
         public bool OverlapPoint(Vector2 p) { return Contains(p); }
     }
 
@@ -301,39 +266,17 @@ namespace UnityEngine
         }
     }
 
-    public class PolygonCollider2D : BoxCollider2D { }
-
-    public struct Bounds
-    {
-        public Vector3 center, size;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-        public Vector3 extents { get { return size * 0.5f; } }
-    }
-
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    public enum ForceMode2D { Force, Impulse }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float mass = 1f;
         public float gravityScale = 1f;
-        public float angularVelocity;
         public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
         public bool simulated = true;
 
-        public bool isKinematic
-        {
-            get { return bodyType == RigidbodyType2D.Kinematic; }
-            set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        }
-
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-
-        public void AddForce(Vector2 force, ForceMode2D mode)
-        {
-            velocity += mode == ForceMode2D.Force ? force * Time.fixedDeltaTime / mass : force / mass;
-        }
+        public void AddForce(Vector2 force) { velocity += force * Time.fixedDeltaTime / mass; }
 
         internal void Simulate(float dt)
         {
@@ -363,11 +306,6 @@ namespace UnityEngine
             return Engine.LiveColliders()
                 .Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.gameObject.layer != 2 && c.Contains(point))
                 .OrderBy(c => c.transform.position.z).FirstOrDefault();
-        }
-
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = ~0)
-        {
-            return Engine.LiveColliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.Contains(point)).ToArray();
         }
     }
 }

@@ -299,11 +299,6 @@ namespace UnityEngine
             _invokes.RemoveAll(i => i.Owner == (object)owner && (method == null || i.Method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return _invokes.Any(i => i.Owner == (object)owner && i.Method == method);
-        }
-
         private static void RunInvokes()
         {
             foreach (InvokeCall call in _invokes.ToList())
@@ -446,6 +441,11 @@ namespace UnityEngine
             foreach (GameObject g in SceneObjects().Except(before).ToList())
                 if (g.activeInHierarchy) Activate(g);
             // What the new scene's Awake destroys is gone before any Start, as in Unity's load frame.
+            DestroyPending();
+        }
+
+        private static void DestroyPending()
+        {
             while (_pendingDestroys.Count > 0)
             {
                 Object o = _pendingDestroys[0];
@@ -530,12 +530,7 @@ namespace UnityEngine
                 _timedDestroys.Remove(d);
                 DestroyNow(d.Key);
             }
-            while (_pendingDestroys.Count > 0)
-            {
-                Object o = _pendingDestroys[0];
-                _pendingDestroys.RemoveAt(0);
-                DestroyNow(o);
-            }
+            DestroyPending();
             if (pendingAsync != null)
             {
                 if (pendingAsync.allowSceneActivation)

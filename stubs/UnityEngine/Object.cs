@@ -28,7 +28,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static void Destroy(Object obj, float t = 0f) { Engine.Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj) { Engine.KeepOnLoad(obj); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
@@ -70,8 +69,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] types)
         {
@@ -143,8 +140,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal void SetTransform(Transform t) { _transform = t; }
-
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
@@ -162,18 +157,6 @@ namespace UnityEngine
             return SelfAndDescendants().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string method) { foreach (Component c in components.ToList()) Engine.Send(c, method); }
-
         public static GameObject Find(string name)
         {
             return Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || Engine.PathOf(g) == name || Engine.PathOf(g).EndsWith("/" + name)));
@@ -186,7 +169,6 @@ namespace UnityEngine
             return Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
     }
 
     public class Component : Object
@@ -202,8 +184,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string method) { gameObject.SendMessage(method); }
 
         internal bool awoken;
 
@@ -226,29 +206,21 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
-
         internal bool started;
     }
 
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
         public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1f); }
         public void InvokeRepeating(string method, float time, float repeatRate) { Engine.AddInvoke(this, method, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-        public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute

@@ -21,7 +21,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static int frameCount { get { return Engine.frame; } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : _deltaTime; } }
 
         internal static void BeginFrame()
@@ -40,7 +39,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Backspace, Mouse0 }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -90,7 +89,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message) { Engine.Print("[warning] " + message); }
-        public static void LogError(object message) { Engine.Print("[error] " + message); }
     }
 
     public static class Random
@@ -98,7 +96,6 @@ namespace UnityEngine
         private static System.Random _random = new System.Random(0);
 
         public static void InitState(int seed) { _random = new System.Random(seed); }
-        public static float value { get { return (float)_random.NextDouble(); } }
         public static int Range(int min, int max) { return max <= min ? min : _random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
     }
@@ -111,9 +108,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { _values[key] = value; }
         public static string GetString(string key, string defaultValue = "") { return _values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { _values[key] = value; }
-        public static bool HasKey(string key) { return _values.ContainsKey(key); }
         public static void DeleteAll() { _values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Resources

@@ -61,8 +61,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> _listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
-        public void RemoveAllListeners() { _listeners.Clear(); }
 
         public void Invoke()
         {
@@ -77,8 +75,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
-        public void RemoveAllListeners() { _listeners.Clear(); }
 
         public void Invoke(T0 arg)
         {
@@ -99,7 +95,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
@@ -143,7 +138,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
     }
 
@@ -153,7 +147,6 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public float fillAmount = 1f;
-        public bool preserveAspect;
 
         public void SetNativeSize()
         {
@@ -165,13 +158,11 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
         public Image image { get { return GetComponent<Image>(); } }
     }
 
@@ -221,7 +212,5 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content;
-        public bool horizontal = true, vertical = true;
-        public float horizontalNormalizedPosition, verticalNormalizedPosition;
     }
 }
