@@ -11,10 +11,7 @@ public static class OneStrokeScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
+        Make.Level();
         Make.Go("Finger", Make.Go("Finger_Tips")).transform.parent.gameObject.AddComponent<Finger_Tips>();
         Make.Go("Ps_SelectAll2").AddComponent<ParticleSystem>().playOnAwake = false;
         Make.Go("GemPoint", null, -7, 3).tag = "GemPoint";

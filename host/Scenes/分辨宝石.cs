@@ -7,10 +7,7 @@ public static class SelectGemScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
+        GameObject canvas = Make.Level();
 
         GameObject tips = Make.Go("Tips", null, 0, 11);
         GameObject[] tipsObj = new GameObject[3];

@@ -9,11 +9,8 @@ public static class MakeHeadwearScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
+        Make.Level();
         Camera.main.orthographicSize = 5.3f;
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
 
         GameObject gun = Make.Box(Make.Go("LazerGun", null, 5, -3), 1, 1);
         gun.tag = "ItemCol";

@@ -9,8 +9,7 @@ public static class MakeRingScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
+        Make.Level();
         Make.Go("Finger", Make.Go("Finger_Tips")).transform.parent.gameObject.AddComponent<Finger_Tips>();
 
         GameObject sewing = Make.Go("Sewing");
@@ -33,8 +32,6 @@ public static class MakeRingScene
         pour.SetActive(false);
 
         Make.Add<MakeRingMgr>(Make.Go("MakeRingMgr"), "_goSewing", sewing, "_goDropWater", pour);
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
     }
 
     /// <summary>A tool dragged over the marks: LazerGunCtrl, its armature and the HandlerCollider

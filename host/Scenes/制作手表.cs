@@ -10,10 +10,7 @@ public static class MakeWatchScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
+        Make.Level();
 
         GameObject front = Make.Go("Front");
         string[] numbers = { "12", "3", "6", "9" };

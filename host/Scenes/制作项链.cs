@@ -8,10 +8,7 @@ public static class MakeNecklaceScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
+        GameObject canvas = Make.Level();
 
         GameObject mask = Make.Ui("NecklaceMask", canvas);
         foreach (string style in new[] { "项链白", "项链粉", "项链金" }) Make.Button(style, mask);

@@ -9,10 +9,7 @@ public static class ProtectGemScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
+        GameObject canvas = Make.Level();
 
         Make.Sprite(Make.Go("Block0", null, 0, -2));
         GameObject player = Make.Armature("Player", null, 0, -0.5f, "Idle", "Jump", "Fall", "Dry", "Happy").gameObject;

@@ -8,9 +8,7 @@ public static class PendantScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
+        Make.Level();
 
         GameObject pendant = Make.Go("Pendant", null, 0, 1);
         Make.Sprite(pendant);

@@ -8,10 +8,7 @@ public static class SmearDiamondScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
+        Make.Level();
         Make.Go("Finger", Make.Go("Finger_Tips")).transform.parent.gameObject.AddComponent<Finger_Tips>();
 
         SpriteRenderer setting = Make.Sprite(Make.Go("Setting", null, 0, 1));

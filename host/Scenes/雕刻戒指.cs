@@ -8,8 +8,7 @@ public static class CarveRingScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
+        GameObject canvas = Make.Level();
         Make.Go("Finger", Make.Go("Finger_Tips")).transform.parent.gameObject.AddComponent<Finger_Tips>();
 
         GameObject panel = Make.Ui("RingMask", canvas);
@@ -35,7 +34,5 @@ public static class CarveRingScene
         carving.SetActive(false);
 
         Make.Add<RingCarvingMgr>(Make.Go("RingCarvingMgr"), "_goCarving", carving, "_handlerCol", tool, "_iconArr", icons);
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
     }
 }

@@ -8,8 +8,7 @@ public static class GoldDigScene
 
     public static void Build()
     {
-        GameObject canvas = Make.Canvas();
-        Make.Go("VoiceManager").AddComponent<VoiceManager>();
+        GameObject canvas = Make.Level();
         Make.Go("GoldDigMgr").AddComponent<GoldDigMgr>();
         GameObject tips = Make.Go("Tips_Touch"), arrow = Make.Go("Arrow", tips);
         Make.Sprite(arrow);
@@ -45,8 +44,6 @@ public static class GoldDigScene
 
         Make.Add<GoldDigUIMgr>(Make.Ui("GoldDigUIMgr", canvas), "_txtGold", Make.Text("txtGold", canvas), "_btnRocket", Make.Button("btnRocket", canvas),
             "_txtRocket", Make.Text("txtRocket", canvas), "_txtTime", Make.Text("txtTime", canvas), "_hookCtrl", hook);
-        Make.PauseMenu(canvas);
-        Make.ClosingEffect();
     }
 
     private static void Wall(float x, float y, float w, float h)
