@@ -58,14 +58,17 @@ public static class Host
         {
             string[] parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0 || parts[0].StartsWith("#")) continue;
+            Action command;
             try
             {
-                Command(parts[0], parts.Length > 1 ? parts[1].Trim() : "");
+                command = Command(parts[0], parts.Length > 1 ? parts[1].Trim() : "");
             }
             catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is IndexOutOfRangeException)
             {
                 Engine.Print("[host] can't read: " + line);
+                continue;
             }
+            command();
         }
     }
 
@@ -96,55 +99,74 @@ public static class Host
         for (int i = Mathf.RoundToInt(seconds * 60); i > 0 && !Engine.QuitRequested; i--) Engine.Frame();
     }
 
-    private static void Point(string xy)
+    private static Vector3 Point(string xy)
     {
         string[] p = xy.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        Vector3 world = new Vector3(float.Parse(p[0]), float.Parse(p[1]), 0);
+        return new Vector3(float.Parse(p[0]), float.Parse(p[1]), 0);
+    }
+
+    private static void Point(Vector3 world)
+    {
         Camera cam = Camera.main;
         Engine.SetPointer(cam == null ? (Vector2)world : (Vector2)cam.WorldToScreenPoint(world));
     }
 
-    private static void Command(string verb, string arg)
+    /// <summary>Reads a command line into what it does, so that only reading it can fail here.</summary>
+    private static Action Command(string verb, string arg)
     {
         switch (verb)
         {
             case "wait":
-                Frames(float.Parse(arg));
-                break;
+                float seconds = float.Parse(arg);
+                return () => Frames(seconds);
             case "tap":
-                Point(arg);
-                Engine.Press();
-                Engine.Frame();
-                Engine.Release();
-                Engine.Frame();
-                break;
+                Vector3 tap = Point(arg);
+                return () =>
+                {
+                    Point(tap);
+                    Engine.Press();
+                    Engine.Frame();
+                    Engine.Release();
+                    Engine.Frame();
+                };
             case "down":
-                Point(arg);
-                Engine.Press();
-                Engine.Frame();
-                break;
+                Vector3 down = Point(arg);
+                return () =>
+                {
+                    Point(down);
+                    Engine.Press();
+                    Engine.Frame();
+                };
             case "move":
-                Point(arg);
-                Engine.Frame();
-                break;
+                Vector3 move = Point(arg);
+                return () =>
+                {
+                    Point(move);
+                    Engine.Frame();
+                };
             case "up":
-                Engine.Release();
-                Engine.Frame();
-                break;
+                return () =>
+                {
+                    Engine.Release();
+                    Engine.Frame();
+                };
             case "click":
-                Click(arg);
-                break;
+                return () => Click(arg);
             case "key":
-                Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg));
-                Engine.Frame();
-                break;
+                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg);
+                return () =>
+                {
+                    Engine.PressKey(key);
+                    Engine.Frame();
+                };
             case "show":
-                GameObject go = Find(arg);
-                Engine.Print(go == null ? "[host] no object " + arg : Describe(go));
-                break;
+                return () =>
+                {
+                    GameObject go = Find(arg);
+                    Engine.Print(go == null ? "[host] no object " + arg : Describe(go));
+                };
             default:
-                Engine.Print("[host] unknown command: " + verb);
-                break;
+                return () => Engine.Print("[host] unknown command: " + verb);
         }
     }
 

@@ -53,6 +53,19 @@ namespace UnityEngine.Events
         {
             persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = true });
         }
+
+        /// <summary>Runs a listener added in code; its exception is printed and the frame goes on, as Unity does.</summary>
+        protected static void Call(Delegate listener, params object[] args)
+        {
+            try
+            {
+                listener.DynamicInvoke(args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                Engine.Print("[exception] " + listener.Method.DeclaringType.Name + "." + listener.Method.Name + ": " + ex.InnerException.GetType().Name + ": " + ex.InnerException.Message);
+            }
+        }
     }
 
     [Serializable]
@@ -65,7 +78,7 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             foreach (PersistentCall p in persistentCalls.ToList()) p.Invoke(null, false);
-            foreach (UnityAction a in _listeners.ToList()) a();
+            foreach (UnityAction a in _listeners.ToList()) Call(a);
         }
     }
 
@@ -79,7 +92,7 @@ namespace UnityEngine.Events
         public void Invoke(T0 arg)
         {
             foreach (PersistentCall p in persistentCalls.ToList()) p.Invoke(arg, true);
-            foreach (UnityAction<T0> a in _listeners.ToList()) a(arg);
+            foreach (UnityAction<T0> a in _listeners.ToList()) Call(a, arg);
         }
     }
 }
