@@ -24,6 +24,8 @@ public static class ProtectGemScene
         Make.Add<ProtectGemCtrl>(Make.Go("ProtectGemCtrl"), "_player", player);
 
         GameObject bar = Make.Ui("Progress", canvas, 0, 4);
-        Make.Add<CommonProgress>(bar, "_imgFill", Make.Image("Fill", bar), "_totalStep", tags.Length);
+        Image fill = Make.Image("Fill", bar);
+        fill.fillAmount = 0;
+        Make.Add<CommonProgress>(bar, "_imgFill", fill, "_totalStep", tags.Length);
     }
 }
