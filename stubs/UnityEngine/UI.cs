@@ -27,13 +27,19 @@ namespace UnityEngine.Events
             for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == methodName);
             object[] args = m.GetParameters().Length == 0 ? null : new[] { hasArgument ? argument : dynamicArg };
+            Run(target.GetType().Name + "." + methodName, m, target, args);
+        }
+
+        /// <summary>Runs a listener's method; its exception is printed as name's and the frame goes on, as Unity does.</summary>
+        internal static void Run(string name, MethodInfo m, object target, object[] args)
+        {
             try
             {
                 m.Invoke(target, args);
             }
             catch (TargetInvocationException ex)
             {
-                Engine.Print("[exception] " + target.GetType().Name + "." + methodName + ": " + ex.InnerException.GetType().Name + ": " + ex.InnerException.Message);
+                Engine.Print("[exception] " + name + ": " + ex.InnerException.GetType().Name + ": " + ex.InnerException.Message);
             }
         }
     }
@@ -54,17 +60,10 @@ namespace UnityEngine.Events
             persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = true });
         }
 
-        /// <summary>Runs a listener added in code; its exception is printed and the frame goes on, as Unity does.</summary>
+        /// <summary>Runs a listener added in code as a persistent one is run.</summary>
         protected static void Call(Delegate listener, params object[] args)
         {
-            try
-            {
-                listener.DynamicInvoke(args);
-            }
-            catch (TargetInvocationException ex)
-            {
-                Engine.Print("[exception] " + listener.Method.DeclaringType.Name + "." + listener.Method.Name + ": " + ex.InnerException.GetType().Name + ": " + ex.InnerException.Message);
-            }
+            PersistentCall.Run(listener.Method.DeclaringType.Name + "." + listener.Method.Name, listener.Method, listener.Target, args);
         }
     }
 
