@@ -259,6 +259,7 @@ public class DrawLineCtrl : MonoBehaviour
             if (i != 0) _selectedItems[i].GetComponentInChildren<ParticleSystem>().Stop();
         }
 
+        _lines.Clear();
         _grids.Clear();
         _selectedItems.Clear();
     }
@@ -296,7 +297,7 @@ public class DrawLineCtrl : MonoBehaviour
         Vector2 prevPoint = prevItem.transform.position;
 
         // Under 1 unit apart in x counts as a vertical link (90°); under 1 apart in y counts as a
-        // horizontal one (0°).
+        // horizontal one (0°). A diagonal link takes the angle between the two items.
         if (Mathf.Abs(tempPoint.x - prevPoint.x) < 1)
         {
             return 90;
@@ -305,6 +306,6 @@ public class DrawLineCtrl : MonoBehaviour
         {
             return 0;
         }
-        else return -1;
+        else return Mathf.Atan2(tempPoint.y - prevPoint.y, tempPoint.x - prevPoint.x) * Mathf.Rad2Deg;
     }
 }

@@ -58,6 +58,19 @@ public class HeadwearTests
     }
 
     [Fact]
+    public void ADiagonalLinkLiesAlongItsTwoGems()
+    {
+        Host.Run("一笔画", "wait 3.5");
+        Host.Find("Level1/Grid1").transform.position = new Vector3(-1, 0.3f, 0);
+        Engine.SetPointer(Camera.main.WorldToScreenPoint(new Vector3(-3, -1, 0)));
+        Engine.Press();
+        Engine.Frame();
+        Engine.SetPointer(Camera.main.WorldToScreenPoint(new Vector3(-1, -0.3f, 0)));
+        Engine.Frame();
+        Assert.Equal(33f, Host.Find("Line(Clone)").transform.eulerAngles.z, 0);
+    }
+
+    [Fact]
     public void CrushPausesWhileTheLaserIsOff()
     {
         string o = Host.Run("制作头饰", "down 5 -3\nmove 0 0.5\nwait 3\nmove 3 -3\nwait 5");
