@@ -47,6 +47,7 @@ public class GemAnimCtrl : MonoBehaviour
 
     void FinishAnim()
     {
+        enabled = false;
         _bone.animation.Play("After", 1);
         transform.DOMoveX(-15f, 1f).onComplete = OnMoveComplete;
     }
