@@ -26,7 +26,7 @@ public class HighRisersManager : MonoBehaviour
     {
         // Portrait is set on entering and restored to landscape by the pause menu's return before
         // loading the entry scene.
-        Screen.orientation = ScreenOrientation.PortraitUpsideDown;
+        Screen.orientation = ScreenOrientation.Portrait;
 
         _bg = GameObject.Find("BG").GetComponent<HighRisersBG>();
         _ui = GameObject.Find("Canvas").GetComponent<HighRisersUI>();

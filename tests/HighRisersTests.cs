@@ -15,7 +15,7 @@ public class HighRisersTests
     public void ALevelButtonStartsTheLevel()
     {
         string output = Run("click Level2\nshow HandDB\nwait 2.1\n");
-        Assert.Contains("[screen] PortraitUpsideDown", output);
+        Assert.Contains("[screen] Portrait\n", output);
         Assert.Contains("HandDB: active pos=(0.00, 0.00, 0.00) armature=Tips", output);
         Assert.False(Active("HandDB"));
         Assert.False(Active("LevelUI"));
