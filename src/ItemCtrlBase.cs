@@ -53,8 +53,7 @@ public class ItemCtrlBase : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// IsFail is overwritten on every pass, so its final value reflects only the last entry in
-	/// Targets.
+	/// A matching entry in Targets ends the search, so IsFail is true only when no entry matches.
 	/// </summary>
 	protected virtual void OnTriggerEnter2D(Collider2D collision)
 	{
@@ -85,6 +84,7 @@ public class ItemCtrlBase : MonoBehaviour {
 					Singleton<Finger_Tips>.Instance.CloseFinger();
 				}
 				IsFail = false;
+				break;
 			}
 			else
 			{
