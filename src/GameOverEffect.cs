@@ -5,11 +5,18 @@ public class GameOverEffect : MonoBehaviour
 {
     [SerializeField] private GameObject[] _prePsArr;
     [SerializeField] private Transform[] _points;
+    private static GameOverEffect _instance;
 
     void Awake()
     {
         // Survives scene loads so the effect and the delayed scene change below still finish after
-        // the level unloads.
+        // the level unloads. A copy from a scene loaded again gives way to the kept one.
+        if (_instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        _instance = this;
         DontDestroyOnLoad(gameObject);
 
         MessageCenter.AddMsgListener("ShowEffect", OnShowEffect);

@@ -74,5 +74,15 @@ public class RingTests
         Assert.NotEqual(t[1].Value, t[2].Value);
         Assert.Equal(2, Regex.Matches(output, "\\[scene\\] 黄金矿工").Count);
         Assert.Contains("[scene] 关卡选择", output);
+        Assert.Equal(0.02f, Time.fixedDeltaTime);
+    }
+
+    [Fact]
+    public void AClosingEffectLoadedAgainGivesWayToTheKeptOne()
+    {
+        Run("制作戒指", "wait 0.1");
+        Make.ClosingEffect();
+        Engine.Frame();
+        Assert.Single(Object.FindObjectsOfType<GameOverEffect>());
     }
 }
