@@ -132,9 +132,11 @@ public class ProtectGemCtrl : MonoBehaviour
 
     private void ReturnToGoodItem()
     {
-        // Steps back one entry in jump order to the block landed on before this one.
+        // Steps back one entry in jump order to the block landed on before this one. The water
+        // block leaves the list, so a second fall in a row also goes back to a good block.
         int index = _itemList.IndexOf(_curItem);
         _player.transform.position = index > 0 ? _itemList[index - 1].transform.position + Offset : _startPos;
+        _itemList.Remove(_curItem);
 
         _bone.animation.Play("Dry", 1);
     }

@@ -10,6 +10,15 @@ public class WatchTests
     static string Drags(params string[] ds) { return string.Concat(ds.Select(d => "down " + d.Replace(",", "\nmove ") + "\nup\nwait 0.5\n")); }
     static bool Active(string name) { return Host.Find(name).activeInHierarchy; }
 
+    static void Tap(float x)
+    {
+        Engine.SetPointer(Camera.main.WorldToScreenPoint(new Vector3(x, -2, 0)));
+        Engine.Press();
+        Engine.Frame();
+        Engine.Release();
+        for (int f = 0; f < 180; f++) Engine.Frame();
+    }
+
     [Fact]
     public void TheGemIsEscortedAndTheWatchIsNext()
     {
@@ -47,6 +56,18 @@ public class WatchTests
         Assert.Contains("Player: active pos=(0.00, -0.50, 0.00) armature=Idle", output);
         Assert.Equal(2, output.Split("[speaker] play 掉水里").Length - 1);
         Assert.Equal("(6.00, -0.50, 0.00)", Pos("Player"));
+    }
+
+    [Fact]
+    public void ASecondFallInARowGoesBackToAGoodBlock()
+    {
+        Escort("");
+        GameObject block = Host.Find("Block2");
+        block.tag = "Pedal";
+        block.AddComponent<DragonBones.UnityArmatureComponent>().animationNames.Add("Step");
+        Tap(3);
+        Tap(6);
+        Assert.Equal("(0.00, -0.50, 0.00)", Pos("Player"));
     }
 
     [Fact]
