@@ -50,7 +50,8 @@ public class DodgeGameLevel : MonoBehaviour
 
     private void OnDes(string type, EventObject eventObject)
     {
-        // Each enemy's finished animation calls this, so SetnextUI may be queued more than once.
+        // Each enemy's finished animation calls this; the last call's SetnextUI replaces any queued.
+        CancelInvoke("SetnextUI");
         Invoke("SetnextUI", 1f);
         Destroy(_enemys);
     }

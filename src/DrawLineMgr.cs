@@ -75,7 +75,7 @@ public class DrawLineMgr : MonoBehaviour
 
     void ShowLevelTips()
     {
-        _theOrderGems = _targetGems.OrderBy(g => transform.GetSiblingIndex()).ToArray();
+        _theOrderGems = _targetGems.OrderBy(g => g.transform.GetSiblingIndex()).ToArray();
         for (int i = 0; i < _theOrderGems.Length; i++)
         {
             Debug.Log(_theOrderGems[i].name);

@@ -19,13 +19,13 @@ public class Test1 : MonoBehaviour
 
         _angleZ = this.transform.eulerAngles.z;
 
-        // Swings around the world origin at 100 degrees per second, reversing within 1 degree of
-        // 90 and 270.
-        if (Mathf.Abs(_angleZ - 90) < 1f)
+        // Swings around the world origin at 100 degrees per second, reversing once within 1 degree
+        // of 90 or 270, or past them.
+        if (_angleZ > 89f && _angleZ < 180f)
         {
             _dir = -1;
         }
-        else if (Mathf.Abs(_angleZ - 270) < 1f)
+        else if (_angleZ > 180f && _angleZ < 271f)
         {
             _dir = 1;
         }
