@@ -105,7 +105,8 @@ public static class Host
         return new Vector3(float.Parse(p[0]), float.Parse(p[1]), 0);
     }
 
-    private static void Point(Vector3 world)
+    /// <summary>Puts the pointer on a world point, as the commands do (the tests too).</summary>
+    public static void Point(Vector3 world)
     {
         Camera cam = Camera.main;
         Engine.SetPointer(cam == null ? (Vector2)world : (Vector2)cam.WorldToScreenPoint(world));

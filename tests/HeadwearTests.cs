@@ -62,10 +62,10 @@ public class HeadwearTests
     {
         Host.Run("一笔画", "wait 3.5");
         Host.Find("Level1/Grid1").transform.position = new Vector3(-1, 0.3f, 0);
-        Engine.SetPointer(Camera.main.WorldToScreenPoint(new Vector3(-3, -1, 0)));
+        Host.Point(new Vector3(-3, -1, 0));
         Engine.Press();
         Engine.Frame();
-        Engine.SetPointer(Camera.main.WorldToScreenPoint(new Vector3(-1, -0.3f, 0)));
+        Host.Point(new Vector3(-1, -0.3f, 0));
         Engine.Frame();
         Assert.Equal(33f, Host.Find("Line(Clone)").transform.eulerAngles.z, 0);
     }

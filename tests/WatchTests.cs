@@ -12,7 +12,7 @@ public class WatchTests
 
     static void Tap(float x)
     {
-        Engine.SetPointer(Camera.main.WorldToScreenPoint(new Vector3(x, -2, 0)));
+        Host.Point(new Vector3(x, -2, 0));
         Engine.Press();
         Engine.Frame();
         Engine.Release();
