@@ -6,7 +6,7 @@ public class DodgeGameEnemy1 : MonoBehaviour
     [SerializeField] private float _moveYspeedmax = 10f;
 
     //不赋值
-    private float _rotationspeed = 0f;
+    private float _rotationAngle = 0f;
     private float _moveYspeed;
     [SerializeField] private GameObject _shadow;
     private bool _isStart = false;
@@ -40,8 +40,8 @@ public class DodgeGameEnemy1 : MonoBehaviour
                 _isStart = true;
             }
 
-            _rotationspeed += _moveXspeed;
-            transform.rotation = Quaternion.Euler(0f, 0f, -_rotationspeed);
+            _rotationAngle += _moveXspeed;
+            transform.rotation = Quaternion.Euler(0f, 0f, -_rotationAngle);
 
             transform.position += new Vector3(1f, 0f, 0f) * Time.deltaTime * _moveXspeed;//x轴
 

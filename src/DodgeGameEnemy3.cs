@@ -7,7 +7,7 @@ public class DodgeGameEnemy3 : MonoBehaviour
     private UnityArmatureComponent _enemyDB;//DB组件
     [SerializeField] private float _time;//DB延迟
     private GameObject _child;
-    private bool _isDes = true;
+    private bool _isAlive = true;
 
     void Start()
     {
@@ -24,24 +24,24 @@ public class DodgeGameEnemy3 : MonoBehaviour
 
     public void Shoot()
     {
-        _isDes = false;
-        Debug.Log(_isDes);
+        _isAlive = false;
+        Debug.Log(_isAlive);
         // Removing the collider stops a dying enemy from being hit again.
         Destroy(GetComponent<BoxCollider2D>());
         _enemyDB.animation.Play("Hit", 1);
-        _enemyDB.AddDBEventListener("complete", OnDes);
+        _enemyDB.AddDBEventListener(EventObject.COMPLETE, OnDes);
     }
 
     private void OnDes(string type, EventObject eventObject)
     {
-        _enemyDB.RemoveDBEventListener("complete", OnDes);
+        _enemyDB.RemoveDBEventListener(EventObject.COMPLETE, OnDes);
         Destroy(gameObject);
     }
 
     void Warning()
     {
         // A shot enemy or a paused game skips the warning, and then it never counter-attacks.
-        if (_isDes && Time.timeScale != 0)
+        if (_isAlive && Time.timeScale != 0)
         {
             _enemyDB.animation.Play("Warning", 1);
 
@@ -49,16 +49,16 @@ public class DodgeGameEnemy3 : MonoBehaviour
             _child.transform.Find("左眼").GetComponent<MeshRenderer>().material.DOFade(1f, 0.1f);
             _child.transform.Find("警告").GetComponent<MeshRenderer>().material.DOFade(1f, 0.1f);
 
-            _enemyDB.AddDBEventListener("complete", OnFightBack);
+            _enemyDB.AddDBEventListener(EventObject.COMPLETE, OnFightBack);
         }
     }
 
     private void OnFightBack(string type, EventObject eventObject)
     {
         // Counter-attack only if not shot and not paused; it shows the fail UI with code 3.
-        if (_isDes && Time.timeScale != 0)
+        if (_isAlive && Time.timeScale != 0)
         {
-            _enemyDB.RemoveDBEventListener("complete", OnFightBack);
+            _enemyDB.RemoveDBEventListener(EventObject.COMPLETE, OnFightBack);
 
             _enemyDB.animation.Play("FightBack", 0);
 

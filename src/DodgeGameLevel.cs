@@ -40,7 +40,7 @@ public class DodgeGameLevel : MonoBehaviour
             _child.GetComponent<UnityArmatureComponent>().animation.Play("Hit", 1);
             // Disables the player's collider so the player cannot be hit while enemies die.
             _player.GetComponent<CircleCollider2D>().enabled = false;
-            _child.GetComponent<UnityArmatureComponent>().AddDBEventListener("complete", OnDes);
+            _child.GetComponent<UnityArmatureComponent>().AddDBEventListener(EventObject.COMPLETE, OnDes);
             ////特效
             GameObject goDB = Instantiate(_texiao);
             goDB.transform.position = _child.transform.position;

@@ -48,7 +48,7 @@ public class DodgeGameUI : MonoBehaviour
     {
         if (index > _passLevel)
         {
-            _levelList.GetComponent<DddgeGameScrollRect>().Suo();
+            _levelList.GetComponent<DodgeGameScrollRect>().Suo();
             return;
         }
         _levelList.SetActive(false);

@@ -26,7 +26,7 @@ public class UICartoonMgr : MonoBehaviour
         _bone = GetComponentInChildren<UnityArmatureComponent>();
         // Plays once, so "complete" fires a single time and ends the intro.
         _bone.animation.Play("Step",1);
-        _bone.AddDBEventListener("complete", OnAnimComplete);
+        _bone.AddDBEventListener(EventObject.COMPLETE, OnAnimComplete);
         //播放动画音效
         VoiceManager.Instance.PlayVoices(new string[] { "入口_大家好", "入口1", "入口2", "入口3" });
     }

@@ -12,7 +12,7 @@ public static class DodgeGameScene
         GameObject canvas = Make.Canvas();
         GameObject list = Make.Ui("LevelList", canvas);
         list.AddComponent<ScrollRect>().content = Make.Ui("Content", list).GetComponent<RectTransform>();
-        list.AddComponent<DddgeGameScrollRect>();
+        list.AddComponent<DodgeGameScrollRect>();
         Button[] buttons = new Button[4];
         for (int i = 0; i < 4; i++) buttons[i] = Make.Button("LevelBtn" + (i + 1), list.transform.GetChild(0).gameObject);
 
