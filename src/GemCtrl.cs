@@ -27,7 +27,7 @@ public class GemCtrl : MonoBehaviour
             Debug.Log("点击到坏的珠宝的音效");
             AudioManager.Instance.PlayEffect("点击音效2", false);
 
-            _gemTrans = transform.GetChild(0).transform;
+            _gemTrans = transform.GetChild(0);
             // The first object tagged GemPoint is the collection point for bad gems.
             GameObject goPoint = GameObject.FindGameObjectWithTag("GemPoint");
             _gemTrans.SetParent(goPoint.transform);

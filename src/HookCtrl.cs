@@ -148,7 +148,7 @@ public class HookCtrl : MonoBehaviour
         }
 
         GameObject goRocket = Instantiate(_preRocket);
-        goRocket.transform.SetParent(this.gameObject.transform);
+        goRocket.transform.SetParent(transform);
         goRocket.transform.position = _point.transform.position;
         // The rocket is turned 180 degrees so it points down towards the item.
         goRocket.transform.localRotation = Quaternion.Euler(0f, 0f, 180f);
@@ -161,7 +161,7 @@ public class HookCtrl : MonoBehaviour
             Debug.Log("火箭爆炸音效");
             AudioManager.Instance.PlayEffect("炸碎石头", false);
             GameObject psRocket = Instantiate(_preRocketPs);
-            psRocket.transform.position = this.gameObject.transform.position;
+            psRocket.transform.position = transform.position;
             psRocket.GetComponent<ParticleSystem>().Play();
 
             // Once the load is gone, the hook goes back to its full climb speed.

@@ -93,7 +93,7 @@ public class MoveToTarget_Base : MonoBehaviour {
 			// Grows by 0.2 on every axis over 0.2 s, then OnDoScaleComplete restores the original
 			// scale.
 			transform.DOScale(_originScale + new Vector3(0.2f, 0.2f, 0.2f), 0.2f).onComplete = OnDoScaleComplete;
-			transform.DOLocalMove(Vector3.zero + Offset, 0.2f);
+			transform.DOLocalMove(Offset, 0.2f);
 			_isCanMove = false;
 			if (Singleton<Finger_Tips>.Instance != null)
 			{

@@ -26,7 +26,7 @@ public class Tips_Touch : Singleton<Tips_Touch>
 
     public void ShowFinger(Vector2 pos,float angle=0)
     {
-        objFinger.gameObject.SetActive(true);
+        objFinger.SetActive(true);
         // The finger sits one unit right of and one unit below the target, e.g. pos (2,3) puts the
         // hint root at (3,2).
         transform.position = pos+new Vector2(1f,-1f);
@@ -130,7 +130,7 @@ public class Tips_Touch : Singleton<Tips_Touch>
             tip.transform.localPosition = Vector3.zero;
             tip.transform.GetComponent<SpriteRenderer>().sprite = spArrow;
             tip.transform.GetComponent<SpriteRenderer>().color = color;
-            tip.gameObject.SetActive(true);
+            tip.SetActive(true);
             tip.GetComponent<Animation>().Play("提示点击");
             _tipList.Add(parent);
         }
@@ -145,7 +145,7 @@ public class Tips_Touch : Singleton<Tips_Touch>
         tip.transform.localPosition = Vector3.zero;
         tip.transform.GetComponent<SpriteRenderer>().sprite = spArrow;
         tip.transform.GetComponent<SpriteRenderer>().color = color;
-        tip.gameObject.SetActive(true);
+        tip.SetActive(true);
         tip.GetComponent<Animation>().Play("提示点击");
         _tipList.Add(parent);
     }
@@ -158,7 +158,7 @@ public class Tips_Touch : Singleton<Tips_Touch>
         GameObject tip = Instantiate(animationTip.gameObject, parent.transform);
         tip.transform.localPosition = Vector3.zero;
         tip.transform.GetComponent<SpriteRenderer>().sprite = spArrow;
-        tip.gameObject.SetActive(true);
+        tip.SetActive(true);
         tip.GetComponent<Animation>().Play("提示点击");
         _tipList.Add(parent);
     }
