@@ -271,9 +271,9 @@ public class DrawLineCtrl : MonoBehaviour
         // Two overlapping boxes: up to 2.2 across with up to 1.5 vertically, or up to 1.5 across
         // with up to 2.7 vertically. Offset (2.0, 1.0) passes the first, (1.0, 2.5) the second,
         // and (2.0, 2.0) neither.
-        bool a = Mathf.Abs(tempPoint.x - prevPoint.x) <= 2.2f && Mathf.Abs(tempPoint.y - prevPoint.y) <= 1.5f;
-        bool b = Mathf.Abs(tempPoint.x - prevPoint.x) <= 1.5f && Mathf.Abs(tempPoint.y - prevPoint.y) <= 2.7f;
-        return a || b;
+        bool inWideBox = Mathf.Abs(tempPoint.x - prevPoint.x) <= 2.2f && Mathf.Abs(tempPoint.y - prevPoint.y) <= 1.5f;
+        bool inTallBox = Mathf.Abs(tempPoint.x - prevPoint.x) <= 1.5f && Mathf.Abs(tempPoint.y - prevPoint.y) <= 2.7f;
+        return inWideBox || inTallBox;
     }
 
     private void CreateLine(GameObject tempItem, GameObject prevItem)
@@ -283,8 +283,7 @@ public class DrawLineCtrl : MonoBehaviour
         float centerY = (tempItem.transform.position.y + prevItem.transform.position.y) / 2;
         Vector2 centerPos = new Vector2(centerX, centerY);
         GameObject tempLine = Instantiate(_preLine);
-        Quaternion r = Quaternion.Euler(0, 0, GetZRotation(tempItem, prevItem));
-        tempLine.transform.rotation = r;
+        tempLine.transform.rotation = Quaternion.Euler(0, 0, GetZRotation(tempItem, prevItem));
         // Line sits midway between the two items. Its length comes from the prefab, not from the
         // distance.
         tempLine.transform.position = centerPos;

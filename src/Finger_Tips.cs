@@ -14,21 +14,21 @@ public class Finger_Tips : Singleton<Finger_Tips>
     private bool _isRotate;
 
     private Transform _childTrans;
-    private Vector2 _tempPos;
+    private Vector2 _rotateCenter;
 
     private void Start()
     {
         _originPos = transform.position;
-        _childTrans = transform.Find("Finger").GetComponent<Transform>();
+        _childTrans = transform.Find("Finger");
     }
 
     private void Update()
     {
-        // Orbits clockwise 3 degrees per frame around _tempPos while the child spins back 3
+        // Orbits clockwise 3 degrees per frame around _rotateCenter while the child spins back 3
         // degrees, so the finger image keeps its upright angle.
         if (_isRotate)
         {
-            transform.RotateAround(_tempPos, Vector3.forward, -3);
+            transform.RotateAround(_rotateCenter, Vector3.forward, -3);
 
             _childTrans.Rotate(Vector3.forward, 3);
         }
@@ -61,7 +61,7 @@ public class Finger_Tips : Singleton<Finger_Tips>
     public void ShowRotateFinger(Vector2 pos)
     {
         gameObject.SetActive(true);
-        _tempPos = pos;
+        _rotateCenter = pos;
         // Offset by (1,1) so the orbit has a radius of about 1.41 units instead of zero.
         transform.position = pos + new Vector2(1, 1);
         _isRotate = true;

@@ -13,7 +13,7 @@ public class HighRisersPause : MonoBehaviour
     [SerializeField] private DragonBones.UnityArmatureComponent _pauseDB;// 界面暂停动画组件
 
     private float _time;// 界面暂停动画时间
-    private bool _timescale = true;// 界面暂停动画
+    private bool _stopTimeOnPause = true;// 暂停时是否停止时间
 
     // Use this for initialization
     void Start()
@@ -63,8 +63,8 @@ public class HighRisersPause : MonoBehaviour
         _images[0].gameObject.SetActive(false);
         _images[1].transform.DOLocalMoveX(-1500, 0.2f).onComplete = () =>
         {
-            _continuebtn.transform.DOLocalMoveY(0, 0.5f); ;
-            _returnbtn.transform.DOLocalMoveY(0, 0.5f); ;
+            _continuebtn.transform.DOLocalMoveY(0, 0.5f);
+            _returnbtn.transform.DOLocalMoveY(0, 0.5f);
             transform.DOLocalMoveY(0, 0.2f).onComplete = () =>
             {
                 _pausebtn.interactable = true;
@@ -93,7 +93,7 @@ public class HighRisersPause : MonoBehaviour
             {
                 // Time is frozen only after the panel has slid in, so the slide tweens can finish;
                 // SetTimeScaleBool(false) leaves the game running behind the menu.
-                if (_timescale)
+                if (_stopTimeOnPause)
                 {
                     Time.timeScale = 0.0f;
                 }
@@ -103,7 +103,7 @@ public class HighRisersPause : MonoBehaviour
 
     public void SetTimeScaleBool(bool b)
     {
-        _timescale = b;
+        _stopTimeOnPause = b;
     }
 
 }

@@ -10,7 +10,7 @@ public class RingCarvingMgr : MonoBehaviour
     #region Unity Methods
     private void Awake()
     {
-        // Same Awake and OnDestroy pairing, so a destroyed manager gets no messages.
+        // Added in Awake and removed in OnDestroy, so a destroyed manager gets no messages.
         MessageCenter.AddMsgListener("SelectIcon", OnSelectIcon);
         MessageCenter.AddMsgListener("FINISH_STEP", OnFinishStep);
     }
@@ -49,19 +49,18 @@ public class RingCarvingMgr : MonoBehaviour
         }
         else
         {
-            string str = msgEntity.Key.Substring(3);
-            LoadSelectIcon(str);
+            LoadSelectIcon(msgEntity.Key.Substring(3));
         }
 
     }
 
-    private void LoadSelectIcon(string name)
+    private void LoadSelectIcon(string iconName)
     {
         for (int i = 0; i < _iconArr.Length; i++)
         {
             // Partial match: every icon whose name contains the string is shown, and the last
             // match becomes the collider's sprite.
-            if (_iconArr[i].name.Contains(name))
+            if (_iconArr[i].name.Contains(iconName))
             {
                 _iconArr[i].SetActive(true);
                 _handlerCol.sr = _iconArr[i].GetComponent<SpriteRenderer>();

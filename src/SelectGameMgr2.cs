@@ -118,7 +118,7 @@ public class SelectGameMgr2 : MonoBehaviour
         _roleBone.animation.Play("Wave", 1);
         Debug.Log("你好问候语");
         VoiceManager.Instance.PlayVoices("你好");
-        SingletonNormal<GameData>.Instance.CurRole = _roles[_curRoleIndex].gameObject.name;
+        SingletonNormal<GameData>.Instance.CurRole = _roles[_curRoleIndex].name;
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public class SelectGameMgr2 : MonoBehaviour
     {
         // Every entry must be a valid index into _levels, so at least four levels are needed.
         _curLvArr = new int[] { 0, 1, 2, 3 };
-        RandomTheNum(_curLvArr);
+        Shuffle(_curLvArr);
         for (int i = 0; i < _curLvArr.Length; i++)
         {
             Debug.Log(_curLvArr[i]);
@@ -200,17 +200,17 @@ public class SelectGameMgr2 : MonoBehaviour
     /// 随机洗牌
     /// </summary>
     /// <param name="array"></param>
-    void RandomTheNum(int[] array)
+    void Shuffle(int[] array)
     {
         int temp;
         int rand;
-        // Fisher–Yates: each slot swaps with a random index from 0 to i1 inclusive (hence i1 + 1),
+        // Fisher–Yates: each slot swaps with a random index from 0 to i inclusive (hence i + 1),
         // which gives every order with equal chance.
-        for (var i1 = array.Length - 1; i1 > 0; i1--)
+        for (var i = array.Length - 1; i > 0; i--)
         {
-            rand = Random.Range(0, (i1 + 1));
-            temp = array[i1];
-            array[i1] = array[rand];
+            rand = Random.Range(0, (i + 1));
+            temp = array[i];
+            array[i] = array[rand];
             array[rand] = temp;
         }
     }

@@ -226,10 +226,10 @@ public class SelectGemMgr : MonoBehaviour
         {
             // This draws from 1 to count and keeps drawing until there are 3 distinct picks. count
             // must be at least 3, or the loop never ends. _numList must be empty beforehand.
-            int a = UnityEngine.Random.Range(1, count + 1);
-            if (!_numList.Contains(a))
+            int pick = UnityEngine.Random.Range(1, count + 1);
+            if (!_numList.Contains(pick))
             {
-                _numList.Add(a);
+                _numList.Add(pick);
             }
         }
         while (_numList.Count < 3);
