@@ -53,6 +53,12 @@ public static class Host
             if (name != null && build != null) Engine.Builders[(string)name.GetValue(null)] = (Action)build.CreateDelegate(typeof(Action));
         }
         Engine.StartScene(scene);
+        Feed(input);
+    }
+
+    /// <summary>Carries out the commands, one a line, on the scene that runs (the tests too).</summary>
+    public static void Feed(TextReader input)
+    {
         string line;
         while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
         {
@@ -105,8 +111,8 @@ public static class Host
         return new Vector3(float.Parse(p[0]), float.Parse(p[1]), 0);
     }
 
-    /// <summary>Puts the pointer on a world point, as the commands do (the tests too).</summary>
-    public static void Point(Vector3 world)
+    /// <summary>Puts the pointer on a world point.</summary>
+    private static void Point(Vector3 world)
     {
         Camera cam = Camera.main;
         Engine.SetPointer(cam == null ? (Vector2)world : (Vector2)cam.WorldToScreenPoint(world));

@@ -1,4 +1,5 @@
 // The headwear: one stroke, cut the gems, smear the diamonds, and the rules they rest on.
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -62,11 +63,7 @@ public class HeadwearTests
     {
         Host.Run("一笔画", "wait 3.5");
         Host.Find("Level1/Grid1").transform.position = new Vector3(-1, 0.3f, 0);
-        Host.Point(new Vector3(-3, -1, 0));
-        Engine.Press();
-        Engine.Frame();
-        Host.Point(new Vector3(-1, -0.3f, 0));
-        Engine.Frame();
+        Host.Feed(new StringReader("down -3 -1\nmove -1 -0.3"));
         Assert.Equal(33f, Host.Find("Line(Clone)").transform.eulerAngles.z, 0);
     }
 

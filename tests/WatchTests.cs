@@ -1,4 +1,5 @@
 // Issue 10: escort the gem and make the watch through the host, then the rules they rest on.
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,15 +10,6 @@ public class WatchTests
     static string Pos(string name) { return Host.Find(name).transform.position.ToString(); }
     static string Drags(params string[] ds) { return string.Concat(ds.Select(d => "down " + d.Replace(",", "\nmove ") + "\nup\nwait 0.5\n")); }
     static bool Active(string name) { return Host.Find(name).activeInHierarchy; }
-
-    static void Tap(float x)
-    {
-        Host.Point(new Vector3(x, -2, 0));
-        Engine.Press();
-        Engine.Frame();
-        Engine.Release();
-        for (int f = 0; f < 180; f++) Engine.Frame();
-    }
 
     [Fact]
     public void TheGemIsEscortedAndTheWatchIsNext()
@@ -65,8 +57,7 @@ public class WatchTests
         GameObject block = Host.Find("Block2");
         block.tag = "Pedal";
         block.AddComponent<DragonBones.UnityArmatureComponent>().animationNames.Add("Step");
-        Tap(3);
-        Tap(6);
+        Host.Feed(new StringReader("tap 3 -2\nwait 3\ntap 6 -2\nwait 3"));
         Assert.Equal("(0.00, -0.50, 0.00)", Pos("Player"));
     }
 
